@@ -6,11 +6,12 @@ using UnityEngine;
 /// </summary>
 public abstract class MovingCharacter : MonoBehaviour {
     private const float MIN_MOVE_MAGNITUDE = 0.001f;
-    private const float SHELL_RADIUS = 0.01f;
+    protected const float SHELL_RADIUS = 0.01f;
 
     protected SpriteRenderer spriteRenderer;
     protected Animator animator;
     protected Vector2 groundNormal;
+    protected bool grounded;
 
     protected Rigidbody2D rb2d;
     protected Vector2 velocity;
@@ -58,6 +59,7 @@ public abstract class MovingCharacter : MonoBehaviour {
         // The x and y passes cast separately, so a wall does not cancel falling.
         Movement(xMove, false);
 
+        grounded = false;
         Vector2 yMove = Vector2.up * normalizedVelocity.y;
         Movement(yMove, true);
     }
@@ -84,6 +86,7 @@ public abstract class MovingCharacter : MonoBehaviour {
         // slowing horizontal speed.
         if (currentNormal.y > minGroundNormalY && yMovement)
         {
+            grounded = true;
             groundNormal = currentNormal;
             currentNormal.x = 0;
         }

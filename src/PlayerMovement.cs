@@ -39,6 +39,7 @@ public class PlayerMovement : MonoBehaviour
         }
         else 
         { 
+            rigidBody.velocity = new Vector2(0, rigidBody.velocity.y);
             timeSpentIdle += Time.deltaTime;
             // Idle animation waits until idle time passes the delay; any movement resets the
             // timer.

@@ -3,7 +3,7 @@ using UnityEngine;
 /**
  * Controls the platforming character. 
  */
-public class PlayerPlatformerController : PhysicsObject
+public class PlayerPlatformerController : MovingCharacter
 {
     public float maxSpeed = 7;
     public float jumpTakeOffSpeed = 7;
@@ -18,7 +18,7 @@ public class PlayerPlatformerController : PhysicsObject
         animator = GetComponentInChildren<Animator>();
     }
 
-    protected override void ComputeVelocity()
+    protected override Vector2 ComputeVelocity()
     {
         Vector2 move = Vector2.zero;
 
@@ -37,7 +37,7 @@ public class PlayerPlatformerController : PhysicsObject
         }
 
         // Direction updates should be handled here, rather than other places
-		if (move.x > shellRadius) 
+		if (move.x > SHELL_RADIUS) 
         {
             if (spriteRenderer.flipX) 
             {
@@ -58,6 +58,6 @@ public class PlayerPlatformerController : PhysicsObject
         animator.SetFloat("velocityX", Mathf.Abs(velocity.x) / maxSpeed);
         
         // Axis input in -1..1 gives a horizontal target between -maxSpeed and maxSpeed.
-        targetVelocity = move * maxSpeed;
+        return move * maxSpeed;
     }
 }
