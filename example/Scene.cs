@@ -87,7 +87,7 @@ public static class Scene
         plot.Phrase1 = 1;
         plot.Phrase2 = plot.Phrase3 = plot.Phrase4 = plot.Phrase5 = 3;
 
-        Box(Make("JumperGround", 0, -305), 20, 10, false);
+        Box(Make("JumperGround", 0, -305), 2000, 10, false);
         Character("Jumper", 0, -300, 1, 2).AddComponent<PlayerPlatformerController>();
         GameObject runner = Make("Runner", 0, -400);
         runner.AddComponent<Rigidbody2D>();
