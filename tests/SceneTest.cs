@@ -1,5 +1,5 @@
-// Test helpers: each test builds and loads the scene through the start and reads what the game
-// printed. The tests share the one scene, so they run one at a time.
+// Test helpers: each test builds and loads the scene through the start, with a PlayerPrefs file of
+// its own, and reads what the game printed. The tests share the one scene, so they run one at a time.
 using System;
 using System.IO;
 using UnityEngine;
@@ -11,14 +11,20 @@ public abstract class SceneTest : IDisposable
 {
     private readonly TextWriter console = Console.Out;
     private readonly StringWriter output = new StringWriter();
+    protected readonly string prefsFile = Path.GetTempFileName();
 
     protected SceneTest()
     {
         Console.SetOut(output);
+        PlayerPrefs.path = prefsFile;
         Scene.Build();
     }
 
-    public void Dispose() => Console.SetOut(console);
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        File.Delete(prefsFile);
+    }
 
     protected string Printed => output.ToString();
 

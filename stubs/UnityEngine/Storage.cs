@@ -1,15 +1,55 @@
-// A stand-in for the Unity engine: PlayerPrefs, kept in memory, and Resources.
+// A stand-in for the Unity engine: PlayerPrefs, kept in a file, and Resources.
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        private static readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        private static string file = "PlayerPrefs.txt";
+        private static Dictionary<string, float> floats;
 
-        public static bool HasKey(string key) => floats.ContainsKey(key);
-        public static float GetFloat(string key) => floats.TryGetValue(key, out float value) ? value : 0;
-        public static void SetFloat(string key, float value) => floats[key] = value;
+        /// <summary>
+        /// The file that the prefs are read from at first use and that Application.Quit writes them
+        /// to. Setting it reads them anew, as a new start of the game does.
+        /// </summary>
+        public static string path
+        {
+            get => file;
+            set
+            {
+                file = value;
+                floats = null;
+            }
+        }
+
+        private static Dictionary<string, float> Floats
+        {
+            get
+            {
+                if (floats == null)
+                {
+                    floats = new Dictionary<string, float>();
+                    foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+                    {
+                        string[] pair = line.Split('=');
+                        floats[pair[0]] = float.Parse(pair[1], CultureInfo.InvariantCulture);
+                    }
+                }
+                return floats;
+            }
+        }
+
+        public static bool HasKey(string key) => Floats.ContainsKey(key);
+        public static float GetFloat(string key) => Floats.TryGetValue(key, out float value) ? value : 0;
+        public static void SetFloat(string key, float value) => Floats[key] = value;
+
+        public static void Save()
+        {
+            File.WriteAllLines(file, Floats.Select(pair => pair.Key + "=" + pair.Value.ToString(CultureInfo.InvariantCulture)));
+        }
     }
 
     public static class Resources
