@@ -33,6 +33,25 @@ public abstract class SceneTest : IDisposable
     protected static Vector3 Position(string name) => Get(name).transform.position;
 
     /// <summary>
+    /// Puts the landed Character at x, past the triggers before it.
+    /// </summary>
+    protected static void Place(float x)
+    {
+        Engine.Run(1);
+        Get("Character").transform.position = new Vector3(x, Position("Character").y);
+    }
+
+    protected void AssertPrintedInOrder(params string[] lines)
+    {
+        int at = 0;
+        foreach (string line in lines)
+        {
+            at = Printed.IndexOf(line, at);
+            Assert.True(at >= 0, line + " is not printed in its place");
+        }
+    }
+
+    /// <summary>
     /// Runs the frames of the given seconds with the horizontal axis held at the given value.
     /// </summary>
     protected static void Hold(float axis, float seconds)
