@@ -95,6 +95,11 @@ public static class Scene
         runner.AddComponent<Animator>();
         runner.AddComponent<PlayerMovement>().moveOn = true;
 
+        GameObject portal = new GameObject("Portal");
+        portal.AddComponent<Portal>();
+        portal.AddComponent<Animator>().lengths["Close"] = 2;
+        Resources.Add("Common/Portal/Portal", portal);
+
         Engine.Load();
     }
 

@@ -20,9 +20,21 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Copies the object with its components, their fields copied, into the scene at the position.
+        /// </summary>
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            return null;
+            GameObject copy = new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer };
+            copy.transform.position = position;
+            foreach (Component component in original.components)
+            {
+                if (!(component is Transform))
+                {
+                    copy.Add((Component)component.MemberwiseClone());
+                }
+            }
+            return copy;
         }
 
         public static T FindObjectOfType<T>() where T : Object

@@ -1,4 +1,5 @@
-// A stand-in for the Unity engine: PlayerPrefs, kept in a file, and Resources.
+// A stand-in for the Unity engine: PlayerPrefs, kept in a file, and Resources, which give the
+// prefabs that the start registered.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -54,9 +55,18 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static Object Load(string path)
+        private static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
+
+        public static Object Load(string path) => prefabs.TryGetValue(path, out Object prefab) ? prefab : null;
+
+        /// <summary>
+        /// Registers the prefab under the path, for the start: it leaves the scene and gets no
+        /// messages.
+        /// </summary>
+        public static void Add(string path, GameObject prefab)
         {
-            return null;
+            Engine.objects.Remove(prefab);
+            prefabs[path] = prefab;
         }
     }
 }
