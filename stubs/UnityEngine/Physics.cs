@@ -139,15 +139,10 @@ namespace UnityEngine
         /// </summary>
         public static int GetLayerCollisionMask(int layer) => collisionMasks[layer];
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            SetCollision(layer1, layer2, !ignore);
-            SetCollision(layer2, layer1, !ignore);
-        }
-
-        private static void SetCollision(int layer, int other, bool collide)
-        {
-            collisionMasks[layer] = collide ? collisionMasks[layer] | 1 << other : collisionMasks[layer] & ~(1 << other);
+            collisionMasks[layer1] &= ~(1 << layer2);
+            collisionMasks[layer2] &= ~(1 << layer1);
         }
 
         internal static void Reset()
