@@ -26,13 +26,14 @@ namespace UnityEngine
         public int Cast(Vector2 direction, ContactFilter2D contactFilter, RaycastHit2D[] results, float distance)
         {
             List<RaycastHit2D> hits = new List<RaycastHit2D>();
+            Vector2 unit = direction.normalized;
             foreach (BoxCollider2D box in gameObject.components.OfType<BoxCollider2D>())
             {
                 foreach (BoxCollider2D other in Engine.Live<BoxCollider2D>())
                 {
                     if (other.gameObject != gameObject && (contactFilter.useTriggers || !other.isTrigger)
                         && (!contactFilter.useLayerMask || (contactFilter.layerMask & 1 << other.gameObject.layer) != 0)
-                        && box.Sweep(other, direction.normalized, out RaycastHit2D hit) && hit.distance <= distance)
+                        && box.Sweep(other, unit, out RaycastHit2D hit) && hit.distance <= distance)
                     {
                         hits.Add(hit);
                     }
@@ -180,23 +181,24 @@ namespace UnityEngine
             foreach ((BoxCollider2D a, BoxCollider2D b) in touching.Except(contacts).ToList())
             {
                 Tell(a, b, "OnTriggerEnter2D");
+                Tell(b, a, "OnTriggerEnter2D");
             }
             foreach ((BoxCollider2D a, BoxCollider2D b) in contacts.Except(touching).ToList())
             {
                 Tell(a, b, "OnTriggerExit2D");
+                Tell(b, a, "OnTriggerExit2D");
             }
             contacts = touching;
         }
 
-        private static void Tell(BoxCollider2D a, BoxCollider2D b, string message)
+        /// <summary>
+        /// Sends the message, with the other box, to every behaviour of the box's object.
+        /// </summary>
+        private static void Tell(BoxCollider2D box, BoxCollider2D other, string message)
         {
-            foreach (MonoBehaviour behaviour in a.gameObject.components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in box.gameObject.components.OfType<MonoBehaviour>().ToList())
             {
-                Engine.Send(behaviour, message, b);
-            }
-            foreach (MonoBehaviour behaviour in b.gameObject.components.OfType<MonoBehaviour>().ToList())
-            {
-                Engine.Send(behaviour, message, a);
+                Engine.Send(behaviour, message, other);
             }
         }
     }
