@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class FollowingCharacter : MovingCharacter {
     private const float SPEED_MODIFIER_TOLERANCE = 0.001f;
+    private const float DISTANCE_SPEED_TIME = 0.02f;
 
     public Transform target;
     
@@ -52,10 +53,10 @@ public class FollowingCharacter : MovingCharacter {
         Vector2 targetPosition,
         float distance)
     {
-        // At deltaTime 0.02, distance 5 and modifier 5, the factor 0.5 gives speed 3.5. A
-        // near-zero modifier uses full maxSpeed.
+        // At distance 5 and modifier 5, the factor 0.5 gives speed 3.5. A near-zero modifier uses
+        // full maxSpeed.
         float distanceModified = System.Math.Abs(distanceSpeedModifier) < SPEED_MODIFIER_TOLERANCE 
-            ? 1 : Time.deltaTime * distance * distanceSpeedModifier;
+            ? 1 : DISTANCE_SPEED_TIME * distance * distanceSpeedModifier;
 
         float speed = maxSpeed * distanceModified;
 

@@ -10,6 +10,7 @@ public class MetroScript : MonoBehaviour
     public float Phrase3 = 1f;
     public float Phrase4 = 1f;
     public float Phrase5 = 1f;
+    private bool wasActivated = false;
 
     void Start()
     {
@@ -20,8 +21,9 @@ public class MetroScript : MonoBehaviour
     }
 
     void OnTriggerEnter2D (Collider2D other) {
-        if (other.tag.Equals("Player")) {
-            // Every player entry starts another Plot run alongside any already running.
+        if (other.tag.Equals("Player") && !wasActivated) {
+            // Only the first player entry starts the Plot; later entries do nothing.
+            wasActivated = true;
             StartCoroutine(Plot());
         }
     }

@@ -4,10 +4,10 @@ public class Plot : MonoBehaviour
 {
     public AudioManager manager;
     public float Phrase1;
-    public float Phrase2 = 15000f;
-    public float Phrase3 = 15000f;
-    public float Phrase4 = 15000f;
-    public float Phrase5 = 15000f;
+    public float Phrase2 = 15f;
+    public float Phrase3 = 15f;
+    public float Phrase4 = 15f;
+    public float Phrase5 = 15f;
 
     void Start()
     {

@@ -99,6 +99,11 @@ public class StoryTests : SceneTest
         Assert.InRange(Position("Character").x, 188, 190);
         Assert.True(Get("Character").GetComponent<ControlledCharacter>().enabled);
         Assert.False(Get("Character").GetComponent<FollowingCharacter>().enabled);
+
+        Hold(-1, 7.5f);
+        Hold(1, 1);
+        Engine.Run(5);
+        Assert.Equal((1, 1), (Count("Character: sit_anim"), Count("sound: Allie")));
     }
 
     [Fact]
@@ -128,5 +133,9 @@ public class StoryTests : SceneTest
             Engine.Run(0.2f);
             Assert.Equal(1, Count("sound: Phrase" + phrase));
         }
+
+        new GameObject("Narrator").AddComponent<Plot>();
+        Engine.Run(15.1f);
+        Assert.Equal(2, Count("sound: Phrase2"));
     }
 }
