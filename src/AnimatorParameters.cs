@@ -8,7 +8,7 @@ public class AnimatorParameters {
     public const int DEFAULT_LAYER = -1;
     public const string PLAYER_MAIN_LAYER = "PlayerMain";
     public const string DOG_MAIN_LAYER = "DogMain";
-    public const string ALIIE_MAIN_LAYER = "AllieMain";
+    public const string ALLIE_MAIN_LAYER = "AllieMain";
     public const string IDLE_STATE = "Idle";
     public const string WALK_STATE = "Walk";
     public const string PAIN_STATE = "Pain";

@@ -50,7 +50,7 @@ public class AudioManager : MonoBehaviour
 
         // Volumes must load before the loop so sources start at the saved levels.
         LoadVolumeSettings();
-        float multiplayer = 1;
+        float multiplier = 1;
 
         foreach (Sound s in sounds)
         {
@@ -61,13 +61,13 @@ public class AudioManager : MonoBehaviour
             }
             s.source.clip = s.clip;
             if(s.TypeSource == TypeSound.Music)
-                multiplayer = GMusicsVolume;
+                multiplier = GMusicsVolume;
             else if (s.TypeSource == TypeSound.Effects)
-                multiplayer = GEffectsVolume;
+                multiplier = GEffectsVolume;
 
             // Final volume is clip times master times category. For example, 0.8 * 0.5 * 0.5 gives
             // 0.2.
-            s.source.volume = s.volume * GSoundsVolume * multiplayer;
+            s.source.volume = s.volume * GSoundsVolume * multiplier;
             s.source.pitch = s.pitch;
             s.source.loop = s.loop;
         }
@@ -182,15 +182,15 @@ public class AudioManager : MonoBehaviour
             return;
         }
 
-        float multiplayer = 1;
+        float multiplier = 1;
 
         foreach (Sound s in sounds)
         {
             if (s.TypeSource == TypeSound.Music)
-                multiplayer = GMusicsVolume;
+                multiplier = GMusicsVolume;
             else if (s.TypeSource == TypeSound.Effects)
-                multiplayer = GEffectsVolume;
-            s.source.volume = s.volume * GSoundsVolume * multiplayer;
+                multiplier = GEffectsVolume;
+            s.source.volume = s.volume * GSoundsVolume * multiplier;
         }
     }
 

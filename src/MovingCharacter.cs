@@ -50,17 +50,17 @@ public abstract class MovingCharacter : MonoBehaviour {
         // Gravity accumulates in velocity.y across frames, while x is replaced each frame.
         velocity.x = move.x;
 
-        Vector2 normalizedVelocity = velocity * Time.deltaTime;
+        Vector2 deltaPosition = velocity * Time.deltaTime;
         // This is the ground normal's perpendicular, so x moves follow slopes. It stays zero until
         // the first ground hit, so there is no x motion before landing.
         Vector2 moveAlongGround = new Vector2(groundNormal.y, -groundNormal.x);
 
-        Vector2 xMove = moveAlongGround * normalizedVelocity.x;
+        Vector2 xMove = moveAlongGround * deltaPosition.x;
         // The x and y passes cast separately, so a wall does not cancel falling.
         Movement(xMove, false);
 
         grounded = false;
-        Vector2 yMove = Vector2.up * normalizedVelocity.y;
+        Vector2 yMove = Vector2.up * deltaPosition.y;
         Movement(yMove, true);
     }
 

@@ -13,10 +13,10 @@ public class Plot : MonoBehaviour
     {
         manager = FindObjectOfType<AudioManager>();
         // The sequence runs from scene start, not from a trigger.
-        StartCoroutine(PlayGarbageSearch());
+        StartCoroutine(PlayPhrases());
     }
 
-    System.Collections.IEnumerator PlayGarbageSearch()
+    System.Collections.IEnumerator PlayPhrases()
     {
         // Waits are in seconds and cumulative: each phrase plays its own delay after the previous
         // one.
