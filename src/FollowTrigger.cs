@@ -6,7 +6,7 @@ public class FollowTrigger : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.tag.Equals("Player"))
+        if (other.tag.Equals(Tags.PLAYER))
         {
             PlayerManager.StartFollowingMovement(target);
             // Reaching the target's collider returns control; every entry adds another copy.

@@ -14,7 +14,7 @@ public class GarbageTrigger : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (!wasPlayed && other.tag.Equals("Player"))
+        if (!wasPlayed && other.tag.Equals(Tags.PLAYER))
         {
             // Set before starting so re-entering never replays the sequence.
             wasPlayed = true;
@@ -40,7 +40,7 @@ public class GarbageTrigger : MonoBehaviour
         yield return new WaitForSeconds(barkDelay);
         DogManager.PlayBark();
         yield return new WaitForSeconds(barkSoundDelay);
-        AudioManager.instance.Play("DogBark");
+        AudioManager.instance.Play(Sounds.DOG_BARK);
     }
 
     IEnumerator PlayDogEat()
@@ -48,6 +48,6 @@ public class GarbageTrigger : MonoBehaviour
         yield return new WaitForSeconds(eatDelay);
         DogManager.PlayEat();
         yield return new WaitForSeconds(eatSoundDelay);
-        AudioManager.instance.Play("DogChew");
+        AudioManager.instance.Play(Sounds.DOG_CHEW);
     }
 }

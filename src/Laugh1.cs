@@ -6,7 +6,7 @@ public class Laugh1 : MonoBehaviour
 
     void OnTriggerEnter2D (Collider2D other)
     {
-        if (other.tag.Equals("Player")) {
+        if (other.tag.Equals(Tags.PLAYER)) {
             // The flag makes the laugh play only on the first player entry.
             if (!wasActivated) {
                 FindObjectOfType<AudioManager>().Play("Lough1");

@@ -21,7 +21,7 @@ public class MetroScript : MonoBehaviour
     }
 
     void OnTriggerEnter2D (Collider2D other) {
-        if (other.tag.Equals("Player") && !wasActivated) {
+        if (other.tag.Equals(Tags.PLAYER) && !wasActivated) {
             // Only the first player entry starts the Plot; later entries do nothing.
             wasActivated = true;
             StartCoroutine(Plot());

@@ -5,7 +5,7 @@ public class PainTrigger : MonoBehaviour
     bool wasActivated = false;
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.tag.Equals("Player") && !wasActivated)
+        if (other.tag.Equals(Tags.PLAYER) && !wasActivated)
         {
             PlayerManager.PlayPain();
 

@@ -27,7 +27,7 @@ public class PlayerMovement : MonoBehaviour
 
     void Move()
     {
-        var moveDelta = Input.GetAxis("Horizontal");
+        var moveDelta = Input.GetAxis(Axis.HORIZONTAL);
 
         if (System.Math.Abs(moveDelta) > MOVEMENT_TOLERANCE)
         {

@@ -22,7 +22,7 @@ public class PlayerPlatformerController : MovingCharacter
     {
         Vector2 move = Vector2.zero;
 
-        move.x = Input.GetAxis("Horizontal");
+        move.x = Input.GetAxis(Axis.HORIZONTAL);
 
         // Jumping is handled here
         if (Input.GetButtonDown("Jump") && grounded) 
@@ -44,7 +44,7 @@ public class PlayerPlatformerController : MovingCharacter
                 spriteRenderer.flipX = false;
             }
 		} 
-        else if (move.x < -0.01f)
+        else if (move.x < -SHELL_RADIUS)
         {
             if (!spriteRenderer.flipX) 
             {

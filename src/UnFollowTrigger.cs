@@ -7,7 +7,7 @@ public class UnFollowTrigger : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.tag.Equals("Player"))
+        if (other.tag.Equals(Tags.PLAYER))
         {
             PlayerManager.StartControlledMovement();
         }
