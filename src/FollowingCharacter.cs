@@ -61,6 +61,6 @@ public class FollowingCharacter : MovingCharacter {
         float speed = maxSpeed * distanceModified;
 
         // Distance is 2D but only x moves, so a target straight above gives no motion.
-        return ((targetPosition - position).normalized).x * speed;
+        return (targetPosition - position).normalized.x * speed;
     }
 }

@@ -42,21 +42,19 @@ public class MainMenu : MonoBehaviour
         {
             yield return new WaitForSeconds(2f);
         }
-        float _timeStartedLerping = Time.time;
-        float timeSinceStarted = Time.time - _timeStartedLerping;
+        float timeStartedLerping = Time.time;
+        float timeSinceStarted = Time.time - timeStartedLerping;
         float percentageComplete = timeSinceStarted / lerpTime;
 
         while (true)
         {
             // Fading 1 to 0 over 2s gives alpha 0.75 at 0.5s.
-            timeSinceStarted = Time.time - _timeStartedLerping;
+            timeSinceStarted = Time.time - timeStartedLerping;
             percentageComplete = timeSinceStarted / lerpTime;
 
             // Mathf.Lerp clamps the fraction to 0..1, so an overshooting frame still lands exactly
             // on end.
-            var currentValue = Mathf.Lerp(start, end, percentageComplete);
-
-            cg.alpha = currentValue;
+            cg.alpha = Mathf.Lerp(start, end, percentageComplete);
 
             if (percentageComplete >= 1)
             {

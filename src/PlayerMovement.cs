@@ -33,7 +33,7 @@ public class PlayerMovement : MonoBehaviour
         {
             timeSpentIdle = 0f;
             animator.Play(Animations.PLAYER_WALK);
-            spriteRenderer.flipX = (moveDelta) > 0;
+            spriteRenderer.flipX = moveDelta > 0;
             // Vertical velocity is kept so gravity and falling are not overwritten.
             rigidBody.velocity = new Vector2(moveDelta * speed, rigidBody.velocity.y);
         }

@@ -9,7 +9,6 @@ public static class PortalController
 
     public static GameObject Create(float x, float y)
     {
-        GameObject myPortal = GameObject.Instantiate(portalPrefab, new Vector3(x, y), new Quaternion());
-        return myPortal;
+        return GameObject.Instantiate(portalPrefab, new Vector3(x, y), new Quaternion());
     }
 }
